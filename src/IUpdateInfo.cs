@@ -1,0 +1,7 @@
+/// <summary>
+/// Implemented by objects that refresh their display from player data.
+/// </summary>
+public interface IUpdateInfo 
+{
+    void UpdatePlayerInfo(PlayerData pd);
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class SingletonNoMono<T> where T : new()
+{
+    private static T mInstance = default(T);
+    private static object _lock = new object();
+    public static T Instance
+    {
+        get
+        {
+            // The lock makes first creation happen only once even if several threads ask at the
+            // same time.
+            lock (_lock)
+            {
+                if (mInstance == null)
+                {
+                    mInstance = new T();
+                }
+            }
+            return mInstance;
+        }
+    }
+}
