@@ -5,6 +5,6 @@ using UnityEngine;
 /// </summary>
 public enum AudioType 
 {
-    BgMusic,         //背景音乐
+    BackGround,         //背景音乐
     Sound,           //提示音效
 }

@@ -9,5 +9,6 @@ public enum CarType
     Excavator = 0,
     Crane = 1,
     Trucks = 2,
-    Transport = 3
+    Transport = 3,
+    ToyRacingCar = 4
 }

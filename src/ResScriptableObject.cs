@@ -42,6 +42,14 @@ public class ResScriptableObject : ResObject
 		}
 		return null;
 	}
+
+	/// <summary>
+	/// The loaded object as T, or null when it is of another type.
+	/// </summary>
+	public T GetScriptableObject<T>() where T : ScriptableObject
+	{
+		return mScriptableObject as T;
+	}
 	#endregion
 
 	#region System Events

@@ -179,8 +179,7 @@ public class UIManage
     /// <returns></returns>
     public T Get<T>(string _uiName)
     {
-        
-        return default(T);
+        return GetPanel(_uiName) is T panel ? panel : default(T);
     }
 
     /// <summary>

@@ -1,7 +1,11 @@
 using UnityEngine;
 using UnityEngine.UI;   
-public class NewBehaviourScript : MonoBehaviour {
+public class SteeringWheel : MonoBehaviour {
 
+	/// <summary>
+	/// True while the wheel is being turned; CarMove keeps its heading base while it is.
+	/// </summary>
+	public static bool isTrun;
 	public Canvas CanvasRoot;
 	private RectTransform m_RectTransform;
 	private Vector3 m_CurrentPos;
@@ -107,6 +111,7 @@ public class NewBehaviourScript : MonoBehaviour {
 			}
 		}
 
+		isTrun = m_IsTuringSteeringWheel;
 		// This is written every frame, so it reads 0 once the wheel has settled.
 		CarMove.RotationNum = m_RoundValue;
 	}
