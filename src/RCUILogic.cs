@@ -195,8 +195,7 @@ public class RCUILogic : SingletonNoMono<RCUILogic>
     /// </summary>
     private string CalCulateNum(string str, decimal bigNum, decimal levelNum)
     {
-        // The integer part before the suffix; the remainder is appended as raw digits, not as a
-        // scaled fraction.
+        // The integer part before the suffix, then the remainder as a fraction of levelNum.
         str = ((int)(bigNum / levelNum)).ToString();
         decimal num = bigNum % levelNum;
 
@@ -205,9 +204,9 @@ public class RCUILogic : SingletonNoMono<RCUILogic>
             return str;
         }
 
-        // Keeps a dot plus at most two digits of the remainder; 1050 gives remainder 50, so
-        // "1.50k", and 1005 gives "1.5k".
-        string numStr = "." + num;
+        // Keeps a dot plus at most two digits of the fraction, cut off: 1500 gives "1.5k", 1050
+        // gives "1.05k" and 1005 gives "1.00k".
+        string numStr = (num / levelNum).ToString(System.Globalization.CultureInfo.InvariantCulture).Substring(1);
         if (numStr.Length >= 3)
         {
             str += numStr.Substring(0, 3);
