@@ -72,11 +72,12 @@ public class JobTests
         GameObject car = TheGame.Play(0);
         Player.Frame(5);
         Assert.True(SEHAudioManager.Instance.IsAudioPlaying("qiche1"));
-        Player.SetKey(KeyCode.W, true);
+        UIButton go = GameObject.Find(TheGame.Game + "Go").GetComponent<UIButton>();
+        go.OnPointerDown(null);
         Player.Frame(240);
         Assert.Equal(3f, CarMove.SpeedTime);
         Assert.True(SEHAudioManager.Instance.IsAudioPlaying("qiche2"));
-        Player.SetKey(KeyCode.W, false);
+        go.OnPointerUp(null);
         Player.Frame(30);
         Assert.InRange(CarMove.SpeedTime, 2.4f, 2.6f);
         UIButton stop = GameObject.Find(TheGame.Game + "Stop").GetComponent<UIButton>();
