@@ -76,7 +76,7 @@ namespace UnityEngine
         }
     }
 
-    public enum CameraClearFlags { Skybox, Color, Depth, Nothing }
+    public enum CameraClearFlags { Skybox, Color }
 
     /// <summary>A screen pixel is a world unit in the camera's x/y, the screen's centre on the camera.</summary>
     public class Camera : Behaviour

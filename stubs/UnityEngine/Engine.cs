@@ -26,8 +26,8 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, A, B, D, S, W, Space, Escape }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum KeyCode { A, B, D, S, W, Space, Escape }
+    public enum TouchPhase { Began, Moved, Stationary }
 
     public struct Touch
     {

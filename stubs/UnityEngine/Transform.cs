@@ -71,7 +71,7 @@ namespace UnityEngine
         public Quaternion localRotation { get { return mLocalRotation; } set { mLocalRotation = value; } }
         public Vector3 localScale { get { return mLocalScale; } set { mLocalScale = value; } }
         public Vector3 localEulerAngles { get { return mLocalRotation.eulerAngles; } set { mLocalRotation = Quaternion.Euler(value); } }
-        public Vector3 lossyScale { get { return mParent == null ? mLocalScale : Vector3.Multiply(mParent.lossyScale, mLocalScale); } }
+        internal Vector3 lossyScale { get { return mParent == null ? mLocalScale : Vector3.Multiply(mParent.lossyScale, mLocalScale); } }
 
         public Vector3 position
         {
