@@ -14,8 +14,8 @@ public class GamePanel : UIBase {
     private UIButton BackBtn;
     private UIButton StopBtn;
     private UIButton PauseBtn;
-    private bool isGo;
-    private bool isBack;
+    private bool mIsGo;
+    private bool mIsBack;
 
     public override void Init()
     {
@@ -35,11 +35,11 @@ public class GamePanel : UIBase {
 
     void Update()
     {
-        if (isGo)
+        if (mIsGo)
         {
             CarMove.Aadvance();
         }
-        if (isBack)
+        if (mIsBack)
         {
             CarMove.BackBtn();
         }
@@ -53,11 +53,11 @@ public class GamePanel : UIBase {
     {
         if (go == GoBtn.gameObject)
         {
-            isGo = true;
+            mIsGo = true;
         }
         else if (go == BackBtn.gameObject)
         {
-            isBack = true;
+            mIsBack = true;
         }
         else if (go == StopBtn.gameObject)
         {
@@ -69,12 +69,12 @@ public class GamePanel : UIBase {
     {
         if (go == GoBtn.gameObject)
         {
-            isGo = false;
+            mIsGo = false;
             CarMove.onward = 0;
         }
         else if (go == BackBtn.gameObject)
         {
-            isBack = false;
+            mIsBack = false;
             CarMove.back = 0;
         }
         else if (go == StopBtn.gameObject)
