@@ -80,7 +80,7 @@ namespace UnityEngine
             foreach (Coroutine c in sCoroutines) if (c.mOwner == mb) c.mDone = true;
         }
 
-        internal static void Send(MonoBehaviour mb, string message, params object[] args)
+        internal static bool Send(MonoBehaviour mb, string message, params object[] args)
         {
             (Type, string, int) key = (mb.GetType(), message, args.Length);
             if (!sMethods.TryGetValue(key, out MethodInfo found))
@@ -91,6 +91,7 @@ namespace UnityEngine
                 sMethods[key] = found;
             }
             if (found != null) Invoke(() => found.Invoke(mb, args));
+            return found != null;
         }
 
         internal static void SendAll(GameObject go, string message, params object[] args)

@@ -137,9 +137,9 @@ public class RestTests
     [Fact]
     public void TheCommunicatorPausesAndContinuesTime()
     {
-        UICommunicator.Instance.GamePause();
+        Player.SendMessage("UICommunicator", "GamePause", "");
         Assert.Equal(0f, Time.timeScale);
-        UICommunicator.Instance.GameContinue();
+        Player.SendMessage("UICommunicator", "GameContinue", "");
         Assert.Equal(1f, Time.timeScale);
         UICommunicator.Instance.GetAD("3");
         Assert.True(TheGame.Active(TheGame.Tiles + "Item0"));
