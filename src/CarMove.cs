@@ -14,6 +14,7 @@ public class CarMove : MonoBehaviour
     public static bool CarStop;
 
     public GameObject Fog;
+    Coroutine mHideFog;
 
     public static int direction = 1;
     public static bool isFoward = true;
@@ -262,11 +263,15 @@ public class CarMove : MonoBehaviour
         lun1.transform.localEulerAngles = new Vector3(0, RotationNum/6, 0);
         lun2.transform.localEulerAngles = new Vector3(0, RotationNum/6, 0);
 
-        // Dust shows while braking with speed left or when CarStop is set; the fog coroutine
-        // starts again every such frame.
+        // Dust shows while braking with speed left or when CarStop is set; each such frame
+        // restarts the fog coroutine, so the fog hides two seconds after the last one.
         if((GamePanel.IsStop&&SpeedTime>0) || CarStop)
         {
-            StartCoroutine(HideEffect(2));
+            if (mHideFog != null)
+            {
+                StopCoroutine(mHideFog);
+            }
+            mHideFog = StartCoroutine(HideEffect(2));
             PlayEffect(lun1);
             PlayEffect(lun2);
             PlayEffect(lun3);

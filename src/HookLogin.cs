@@ -53,6 +53,8 @@ public class HookLogin : MonoBehaviour
             else if (PlayerData.Instance.pLevel == 7)
             {
                 GameObject obj = ObjectPool.GetInstance().GetObj("Prefabs/Prop/diban", "diban");
+                obj.transform.rotation = other.transform.rotation;
+                obj.transform.position = other.transform.position;
                 this.diban.SetActive(false);
                 other.gameObject.SetActive(false);
                 LevelManager.Instance.HideObject(other.gameObject);

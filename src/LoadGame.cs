@@ -14,9 +14,7 @@ public class LoadGame : MonoBehaviour
         {
             if (mInstance == null)
             {
-                // Creating a MonoBehaviour with new gives an object not attached to any
-                // GameObject.
-                mInstance = new LoadGame();
+                mInstance = FindObjectOfType(typeof(LoadGame)) as LoadGame;
             }
             return mInstance;
         }

@@ -62,6 +62,7 @@ public class ObjectLoader
                 res.Destroy();
                 return sh.pSprite;
             }
+            res.Destroy();
         }
 
         return null;

@@ -16,8 +16,7 @@ public class SceneManager : MonoBehaviour
     public Camera mCamera;
     
     /// <summary>
-    /// Created with new instead of being added to a GameObject, so this instance has no GameObject
-    /// and its camera fields stay unassigned.
+    /// The scene's SceneManager, found on first access, so its cameras are the ones set there.
     /// </summary>
     static SceneManager mInstance = null;
     public static SceneManager Instance
@@ -26,7 +25,7 @@ public class SceneManager : MonoBehaviour
         {
             if (mInstance == null)
             {
-                mInstance = new SceneManager();
+                mInstance = FindObjectOfType(typeof(SceneManager)) as SceneManager;
             }
 
             return mInstance;

@@ -162,6 +162,8 @@ namespace UnityEngine
             if (!c.mDone) Scene.sCoroutines.Add(c);
             return c;
         }
+
+        public void StopCoroutine(Coroutine routine) { routine.mDone = true; }
     }
 
     public class ScriptableObject : Object

@@ -20,6 +20,7 @@ public class JobTests
         Assert.Equal(1f, loading.transform.Find("Fill").GetComponent<Image>().fillAmount);
         Assert.True(TheGame.Active(TheGame.Tiles + "Item15"));
         Assert.False(TheGame.Active(TheGame.Tiles + "Item16"));
+        Assert.Same(GameObject.Find("LoadGame").GetComponent<LoadGame>(), LoadGame.Instance);
     }
 
     [Fact]

@@ -115,7 +115,7 @@ public class RuleTests
     }
 
     [Theory]
-    [InlineData(7, "PoolGetParent/diban at")]
+    [InlineData(7, "PoolGetParent/diban at (0.0, 1.0, ")]
     [InlineData(9, "PoolGetParent/diban at (0.0, 1.4, ")]
     [InlineData(11, "PoolGetParent/Crane/soil")]
     [InlineData(15, "PoolGetParent/diban at (0.0, 2.0, ")]
@@ -125,8 +125,7 @@ public class RuleTests
         Player.SetKey(KeyCode.W, true);
         Player.Frame(250);
         Assert.True(crane.transform.Find("Hook/diban").gameObject.activeSelf);
-        Player.Frame(350);
-        Player.SetKey(KeyCode.W, false);
+        Player.Key(KeyCode.W, 350);
         Assert.False(crane.transform.Find("Hook/diban").gameObject.activeSelf);
         Assert.Equal(2, Array.FindAll(Player.Screen().ToArray(), l => l.StartsWith(placed) && l.Contains("diban at")).Length);
         Assert.True(TheGame.Active(TheGame.Victory + "/Vic"));
