@@ -74,13 +74,11 @@ namespace UnityEngine
             foreach (IPointerClickHandler h in go.GetComponents<IPointerClickHandler>()) Scene.Invoke(() => h.OnPointerClick(data));
         }
 
-        /// <summary>As Android's UnitySendMessage does: a method that takes no parameter is called
-        /// without the argument.</summary>
+        /// <summary>As Android's UnitySendMessage does.</summary>
         public static void SendMessage(string objectName, string method, string arg)
         {
             GameObject go = GameObject.Find(objectName) ?? throw new ArgumentException("no active object " + objectName);
-            foreach (Component c in go.mComponents.ToArray())
-                if (c is MonoBehaviour mb && mb.mActive && mb.enabled && !Scene.Send(mb, method, arg)) Scene.Send(mb, method);
+            Scene.SendAll(go, method, arg);
         }
 
         public static void Focus(bool focus)

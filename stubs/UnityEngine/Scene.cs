@@ -94,9 +94,12 @@ namespace UnityEngine
             return found != null;
         }
 
+        /// <summary>As Unity's messages: a method that takes no parameter is called without the
+        /// arguments.</summary>
         internal static void SendAll(GameObject go, string message, params object[] args)
         {
-            foreach (Component c in go.mComponents.ToArray()) if (c is MonoBehaviour mb && mb.mActive && mb.enabled) Send(mb, message, args);
+            foreach (Component c in go.mComponents.ToArray())
+                if (c is MonoBehaviour mb && mb.mActive && mb.enabled && !Send(mb, message, args)) Send(mb, message);
         }
 
         /// <summary>As Unity does, an exception in a script is logged and the frame goes on.</summary>
